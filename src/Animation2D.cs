@@ -52,6 +52,10 @@ namespace Flie
         {
             Init(path, num, level);
         }
+        public Animation2D(string path, int num)
+            : this(path, num, 1f)
+        {
+        }
         public Animation2D(Animation2D a, int num, float level)
         {
             _t2d = a._t2d;
@@ -182,6 +186,15 @@ namespace Flie
                 _frameWid, _frameHei);
             sb.Draw(_t2d, pos.ToVector2(), r, _renderColor, s._Rttn,
                 ov2d.ToVector2(), scale, s._SprtEfcts, level);
+        }
+        public void Play(SpriteBatch sb, Vctr2 pos, Vctr2 ov2d, float rttn, float scale, float level)
+        {
+            Play(sb, pos, ov2d, rttn, scale, level, SpriteEffects.None, _renderColor);
+        }
+        public void Play(SpriteBatch sb, Vctr2 pos, Vctr2 ov2d, float rttn, float scale, float level,
+            SpriteEffects se)
+        {
+            Play(sb, pos, ov2d, rttn, scale, level, se, _renderColor);
         }
         public void Play(SpriteBatch sb, Vctr2 pos, Vctr2 ov2d, float rttn, float scale, float level,
             SpriteEffects se, Color color)

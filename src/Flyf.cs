@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -87,7 +86,7 @@ namespace Flie
         public static FlowerWMod0 FWM_0;
         public static GrassModel1 GM1, GM2, GM3;
 
-        public static AudioCategory _musicCategory = null;
+        public static AudioCategory _musicCategory;
 
         public Flyf()
         {
@@ -535,7 +534,7 @@ namespace Flie
             GraphicsDevice.Clear(Color.White);
             if (_isIntro)
             {
-                _sbForeground.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+                _sbForeground.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
                 // Intro fades in by 25 alpha per frame and is clamped to 255, about 11 frames from
                 // zero.
                 if (_introRenderColor.A + 25 < 255)
@@ -552,17 +551,17 @@ namespace Flie
                     _introRenderColor.A = 0;
                 }
 
-                _sbBackground.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+                _sbBackground.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
                 Plant.DrawAllBack(_sbBackground);
                 Flower.DrawAll(_sbBackground);
                 _sbBackground.End();
-                _sbMidground.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+                _sbMidground.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
                 Population.DrawAll(_sbMidground);
                 Particle.Drawall(_sbMidground);
                 SimpleParticle.Drawall(_sbMidground);
                 _sbMidground.End();
             }
-            _sbForeground.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+            _sbForeground.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
             if (_isStart)
             {
                 PrintInfo(_sbForeground);
@@ -609,7 +608,7 @@ namespace Flie
             }
             else
             {
-                _sbMidground.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+                _sbMidground.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
                 Particle.Drawall(_sbMidground);
                 _logo.Play(_sbMidground,
                     new Vctr2(_screenSize.X * 0.2f, _screenSize.Y * 0.01f), new Vctr2(600 / 2, 300 / 2), 0f, 1.5f, 0f,

@@ -275,11 +275,11 @@ namespace Flie
                     }
                     // Spawns 1 to 4 particles. Each takes a heading randomly spread up to 0.1
                     // either side of the player's, a speed of 15, and the player's own velocity.
-                    int num = 1 + o.Next(4);
+                    int num = 1 + r.Next(4);
                     for (int i = 0; i < num; i++)
                     {
                         new Fire(_mouth._PosMap.X, _mouth._PosMap.Y);
-                        float newRttn = _rttn - 0.1f + (float)o.NextDouble() * 0.2f;
+                        float newRttn = _rttn - 0.1f + (float)r.NextDouble() * 0.2f;
                         Vctr2 newSpd = Vctr2.From(newRttn) * 15 + _spd;
                         // Relies on the particle constructor having just appended the new particle
                         // to the end of the shared list.
@@ -296,11 +296,11 @@ namespace Flie
                         _water = 0;
                         break;
                     }
-                    int numnum = 1 + o.Next(4);
+                    int numnum = 1 + r.Next(4);
                     for (int i = 0; i < numnum; i++)
                     {
                         new Water(_mouth._PosMap.X, _mouth._PosMap.Y);
-                        float newRttn = _rttn - 0.1f + (float)o.NextDouble() * 0.2f;
+                        float newRttn = _rttn - 0.1f + (float)r.NextDouble() * 0.2f;
                         Vctr2 newSpd = Vctr2.From(newRttn) * 15 + _spd;
                         Particle._list.Last.Value._Spd.Set(newSpd.X, newSpd.Y);
                         // Each water particle pushes the player back by 1/100 of its velocity,

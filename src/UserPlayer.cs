@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 namespace Flie {
     public class UserPlayer:Player {
         protected Animation2D _frontLeg;
@@ -56,7 +55,7 @@ namespace Flie {
             _attachments.Add(new FlyerAttachment(_backLeg, this, this, 58.3f, 2.0f, 1.5708f, 0.8f, 1, 0.1f, 0.6f, 1, 100, 100));
             _attachments.Add(new FlyerAttachment(_tail, this, this, 66.7f, 3f, 3.1415f, 0.8f, 1, 0.1f, 0.6f, 1, 100, 100));
             // _attachments[0] is the body added first, so the body must stay at index 0.
-            j = new Neck(_aNeck, _attachments[0], this, 11.6f, 1.2f, 0.55f, 0.4f, 0.6f);//建立一个颈部
+            Neck j = new Neck(_aNeck, _attachments[0], this, 11.6f, 1.2f, 0.55f, 0.4f, 0.6f);//建立一个颈部
             _attachments.Add(j);//添加进_attachmets数组里
 
             _head = new PlayerHead(j, this, 20, 3.1415f, 0.1f, 0.6f);//添加飞行者的头部
