@@ -149,8 +149,8 @@ namespace Flie
 
             Slipper.InitAnimations();
             Menu.InitAnimations();
-            // Fixed step of 22 updates per second drives every per-tick fade and counter below.
-            base.TargetElapsedTime = TimeSpan.FromSeconds(1.0 / 22.0);
+            // Fixed step of 24 updates per second drives every per-tick fade and counter below.
+            base.TargetElapsedTime = TimeSpan.FromSeconds(1.0 / 24.0);
 
             _sbForeground = new SpriteBatch (GraphicsDevice);
             _sbMidground = new SpriteBatch(GraphicsDevice);
@@ -206,6 +206,7 @@ namespace Flie
             _isInsideGame = true;
             _isGameOver = false;
             _isGameWin = false;
+            _roundTime = 0;
             UpdateTipNewReso();
             _map = new Map(0, 0, 0, 0);
             Border.InsideInit();
@@ -588,8 +589,7 @@ namespace Flie
                     {
                         _takenOver.Play(_sbForeground, _screenSize / 2 - new Vctr2(180, -50), new Vctr2(), 0f, 1.0f, 1f,
                             SpriteEffects.None, Color.White);
-                        // Ticks are divided by 24 although the fixed step is 22 per second, so the
-                        // shown value runs slightly short of real seconds.
+                        // Ticks are divided by 24, the fixed steps per second.
                         Word.Write(_sbForeground, "In " + (_roundTime / 24u).ToString() + " SECONDS", _screenSize.X / 2 - 120, _screenSize.Y / 2 + 50);
                     }
                     else

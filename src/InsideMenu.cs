@@ -20,13 +20,13 @@ namespace Flie
             _buttons = new Button[4];
 
             float centreX = Flyf._screenSize.X * 0.618f - 100f;
-            // Buttons are spaced 130 apart but are 200 tall, so their areas overlap.
+            // Buttons are spaced 130 apart and are 130 tall.
             float centreY = Flyf._screenSize.Y * 0.38200003f - 200f;
 
-            _buttons[0] = new Button(itemBack, centreX, centreY, 200, 200, Color.Red);
-            _buttons[1] = new Button(itemOptions, centreX, centreY + 130, 200, 200, Color.Chocolate);
-            _buttons[2] = new Button(itemBackToMainMenu, centreX, centreY + 260, 300, 200, Color.Green);
-            _buttons[3] = new Button(itemExit, centreX, centreY + 390, 200, 200, Color.DeepPink);
+            _buttons[0] = new Button(itemBack, centreX, centreY, 200, 130, Color.Red);
+            _buttons[1] = new Button(itemOptions, centreX, centreY + 130, 200, 130, Color.Chocolate);
+            _buttons[2] = new Button(itemBackToMainMenu, centreX, centreY + 260, 300, 130, Color.Green);
+            _buttons[3] = new Button(itemExit, centreX, centreY + 390, 200, 130, Color.DeepPink);
         }
         #endregion
 

@@ -25,8 +25,8 @@ namespace Flie {
             _buttons[2] = new Button(itemRecord, setx, sety + 260, 300, 130, Color.CadetBlue);
             _buttons[3] = new Button(itemKeyConfigure, setx, sety + 390, 300, 130, Color.Blue);
             _buttons[4] = new Button(itemExit, setx, sety + 520, 200, 230, Color.Orange);
-            // Only buttons 0 to 2 get alpha 0. Record, key and exit keep their colour alpha.
-            for (int k = 0; k < 3; k++) {
+            // Every button starts at alpha 0 for the fade-in.
+            for (int k = 0; k < _buttons.Length; k++) {
                 _buttons[k]._renderColor.A = 0;
             }
         }

@@ -303,9 +303,9 @@ namespace Flie {
             float y = 200;
 
             // Angel times are shown newest-last from the end of the list, up to ten rows; with 12
-            // records, j is 3 and indices 11 down to 3 are shown.
+            // records, j is 2 and indices 11 down to 2 are shown.
             if (Record._angelRecords.Count >10) {
-                j = Record._angelRecords.Count - 10 + 1;
+                j = Record._angelRecords.Count - 10;
             }else {
                 j = 0;
             }
