@@ -81,11 +81,10 @@ namespace Flie
         public void Init(Fliebject b, float disToBase, float angleToBase, float centreRotateAngle
             , float rotateRange, float mass, float area, float scale, float level)
         {
-            // Adds this part's area to the base, but _area here is still the value from before
-            // this call; the area parameter is assigned further down.
+            // Adds this part's area to the base.
             _isFixed = true;
             _base = b;
-            _base._attachmentArea += _area;
+            _base._attachmentArea += area;
             _disToBase = disToBase;
             _angleToBase = angleToBase;
             _angleToBaseR = angleToBase;

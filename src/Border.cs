@@ -76,7 +76,7 @@ namespace Flie
                     Vctr2 dist = _list[i]._dv2d * 60;
                     Flyf.GM1.AddPlantyImage(_list[i]._pos.X, _list[i]._pos.Y - 25, (int)leSLEN, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
                     leSLEN = _list[i]._length / 50f;
-                    dist = _list[i]._dv2d * 20;
+                    dist = _list[i]._dv2d * 50;
                     Flyf.GM2.AddPlantyImage(_list[i]._pos.X+dist.X/3, _list[i]._pos.Y - 25, (int)leSLEN, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
                     leSLEN = _list[i]._length / 40f;
                     dist = _list[i]._dv2d * 40;

@@ -127,24 +127,22 @@ namespace Flie
                         }//if
                     }//foreach
                 }//foreach
+            }//foreach
 
-                // This check runs once per flower, so enemies in range are heated once for every
-                // flower in the list.
-                foreach (Population ppl in Population._list)
+            foreach (Population ppl in Population._list)
+            {
+                // Only members of the player's enemy population can be set alight.
+                if (ppl == Flyf._up._belong._enemy)
                 {
-                    // Only members of the player's enemy population can be set alight.
-                    if (ppl == Flyf._up._belong._enemy)
+                    foreach (Flyer flyr in ppl._Members)
                     {
-                        foreach (Flyer flyr in ppl._Members)
+                        if (_posMap.DisTo(flyr._PosMap) < 30f + flyr._Radius)
                         {
-                            if (_posMap.DisTo(flyr._PosMap) < 30f + flyr._Radius)
-                            {
-                                flyr._timeToFire += 3;
-                                flyr._maxFireTime = 50 + rd.Next(20);
-                            }//if
-                        }//foreach
-                    }//if
-                }//foreach
+                            flyr._timeToFire += 3;
+                            flyr._maxFireTime = 50 + rd.Next(20);
+                        }//if
+                    }//foreach
+                }//if
             }//foreach
 
             _scale += 0.05f;

@@ -158,9 +158,9 @@ namespace Flie {
                             _spd = -_spd * 0.5f;
 
                             if (min == angle1) {
-                                _spd = -line._v2d.Direction() * _spd.Mgntd();
+                                _spd = line._v2d.Direction() * _spd.Mgntd();
                             } else {
-                                _spd = _spd.Mgntd() * line._v2d.Direction();
+                                _spd = -_spd.Mgntd() * line._v2d.Direction();
                             }
 
                             _isOnLine   = true;
@@ -279,7 +279,7 @@ namespace Flie {
         /// Wetting cancels burning and makes the object heavier for 120 frames.
         /// </summary>
         public virtual void GetWet(Water w) {
-            _timeToFire = _timeToFire ;
+            _timeToFire = 0;
             _fireTime   = 0;
 
             _getWetTime = 120;

@@ -121,6 +121,9 @@ namespace Flie
             int i,j;
             
             int index=-1;
+            // 10000 is the starting "nearest" distance, so a reachable point 10000 or more away is
+            // never chosen.
+            float min = 10000f;
             
             _isBWLeft = false;
             for (i = 0; i < Border._ways.Length; i++)
@@ -128,9 +131,6 @@ namespace Flie
                     if (!_exploredMark[i])
                     {
                         _isBWLeft = true;
-                        // 10000 is the starting "nearest" distance, so a reachable point 10000 or
-                        // more away is never chosen.
-                        float min = 10000f;
                         for (j = 0; j < Border._ways[i].Length; j++)
                         {
                             if (CrossBorder(_posMap, Border._ways[i][j]) == null)

@@ -212,8 +212,8 @@ namespace Flie
                         {
                             foreach (Flyer f in p._Members)
                             {
-                                // Compares the mouse position with each flyer's map position.
-                                if (f.IsInScreen() && new Vctr2(ms.X, ms.Y).DisTo(f._PosMap) < f._Radius)
+                                // Compares the mouse position with each flyer's screen position.
+                                if (f.IsInScreen() && new Vctr2(ms.X, ms.Y).DisTo(f._PosScrn) < f._Radius)
                                 {
                                     return false;
                                 }
