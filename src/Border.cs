@@ -42,6 +42,7 @@ namespace Flie
         {
             _list = new List<Line>();
             _pointList = new List<Vctr2>();
+            passingBWList = new List<WayPoint[]>();
             _borderSeparateNum = 0;
 
             Build();

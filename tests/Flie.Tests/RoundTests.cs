@@ -421,5 +421,13 @@ namespace Flie.Tests
                 Assert.True(Until(() => Flower._list.Except(old).Any(f => f._PosMap.Y > 6950 && f._PosMap.X > 1950), 100));
             });
         }
+
+        // Extra case, for a fault outside the seven slips: NPC leaders take the ways in turn by
+        // index, so a way kept from an earlier round sends them round the same border again.
+        [Fact]
+        public void ANewRoundHasOneBorderWayForEachClosedBorderAsTheFirstRoundHad()
+        {
+            InRound(true, () => Assert.Equal(File.ReadLines("map/1.flyfborder").Count(l => l.StartsWith("BuildClosedBorder")), Border._ways.Length));
+        }
     }
 }
