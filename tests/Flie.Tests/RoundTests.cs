@@ -18,7 +18,7 @@ namespace Flie.Tests
     /// moves). Keys go through HandleKey, the wheel through MonoGame's Mouse.ScrollY.
     /// </summary>
     [Collection("game")]
-    public class RoundTests : IDisposable
+    public class RoundTests
     {
         readonly GameFixture _game;
         static readonly Vctr2 Centre = Flyf._screenSize / 2; // where the player is drawn
@@ -26,13 +26,6 @@ namespace Flie.Tests
         public RoundTests(GameFixture game)
         {
             _game = game;
-            // One Update per Tick, with no sleeping to the 1/24 s step.
-            _game.Run(() => { _game.Game.IsFixedTimeStep = false; _game.Game.InactiveSleepTime = TimeSpan.Zero; });
-        }
-
-        public void Dispose()
-        {
-            _game.Run(() => { _game.Game.IsFixedTimeStep = true; _game.Game.InactiveSleepTime = TimeSpan.FromMilliseconds(20); });
         }
 
         /// <summary>
@@ -90,12 +83,13 @@ namespace Flie.Tests
             throw new TimeoutException(action);
         }
 
-        void Click(int button, Vctr2 at)
+        /// <summary>A click at a point, with each run before every frame of it.</summary>
+        void Click(int button, Vctr2 at, Action each = null)
         {
             Button("mousedown " + button, at);
-            try { Run(2); }
+            try { Until(() => false, 2, each); }
             finally { Button("mouseup " + button, at); }
-            Run(2);
+            Until(() => false, 2, each);
         }
 
         static void Shoot() => Call(Flyf._up, "HandleKey", Keys.S);
@@ -254,10 +248,10 @@ namespace Flie.Tests
                 NPC member = (NPC)up._belong._Members.Last.Value;
 
                 Population foe = Population._list.Last.Value;
-                foe._Leader.SetPosMap(up._PosMap + new Vctr2(300, -150));
-                foe._Leader._Spd.RTZ();
+                Action hold = () => { foe._Leader.SetPosMap(up._PosMap + new Vctr2(300, -150)); foe._Leader._Spd.RTZ(); };
+                hold();
                 Run(1);
-                Click(3, foe._Leader._posScrn);
+                Click(3, foe._Leader._posScrn, hold);
                 Assert.Same(foe, up._belong._enemy);
                 Assert.True(foe._isPlayerTarget);
                 Assert.Null(stamen._eater); // its own stamen given up
