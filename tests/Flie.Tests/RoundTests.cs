@@ -213,8 +213,12 @@ namespace Flie.Tests
                 Assert.Equal(Flyer.Weapon.water, F<Flyer.Weapon>(up, "_shootMode"));
                 Flower flower = Flower._list.First(f => !f._IsGrown);
                 flower._PosMap.Set(up._Mouth._PosMap.X + 60, up._Mouth._PosMap.Y);
+                // Alight, with its burn far from over, when the water reaches it.
+                target._timeToFire = target._MaxTimeToFire + 200;
+                target._fireTime = 1;
                 Assert.True(Until(() => F<int>(target, "_getWetTime") > 0, 20, () =>
                 {
+                    target._maxFireTime = 1000;
                     target.SetPosMap(up._Mouth._PosMap + new Vctr2(40, 0));
                     Shoot();
                 }));
