@@ -67,7 +67,7 @@ namespace Flie
                 _info[i]._pos = new Vctr2[_info[i]._num];
                 for (int j = 0; j < _info[i]._num; j++)
                 {
-                    _info[i]._pos[j] = new Vctr2(_list[i]._pos + Flyf._map._posScrn + j * 90 * _list[i]._dv2d);
+                    _info[i]._pos[j] = new Vctr2(_list[i]._pos + j * 90 * _list[i]._dv2d);
                 }
                 // Only edges within 45 degrees of horizontal get plant decorations, in three
                 // layers of different spacing.
@@ -104,10 +104,9 @@ namespace Flie
         /// </summary>
         public static void Build()
         {
-            System.IO.StreamReader file;
             string str;
 
-            file=System.IO.File.OpenText("map/1.flyfborder");
+            using System.IO.StreamReader file=System.IO.File.OpenText("map/1.flyfborder");
             if ((str = file.ReadLine())==null)
             {
                 throw new Exception("No border info in Map file");

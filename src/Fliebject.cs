@@ -317,9 +317,11 @@ namespace Flie {
             // _fixSpd is a one-frame positional correction and is reset at the end of Update.
             _posMap += _fixSpd;
             _posMap += _spd;
-            _timeToFire--;
+            if (_timeToFire > 0) {
+                _timeToFire--;
+            }
             // OnFire runs only while _timeToFire exceeds _maxTimeToFire (312 here); the counter is
-            // decremented every frame before the test.
+            // decremented every frame down to 0, before the test.
             if (_timeToFire > _maxTimeToFire ) {
                 OnFire();
             }

@@ -139,8 +139,7 @@ namespace Flie
         }
         public static void UpdateAll()
         {
-            // Only the last flower marked in a frame is removed; others marked in the same frame
-            // stay for later frames.
+            // Every flower marked in a frame goes to the dying list once and is removed.
             int del = -1;
             for (int i = 0; i < _list.Count; i++)
             {
@@ -153,7 +152,7 @@ namespace Flie
             }
             if (del >= 0)
             {
-                _list.RemoveAt(del);
+                _list.RemoveAll(f => f._isDel);
             }
         }
         public override void Draw(SpriteBatch sb)

@@ -1297,10 +1297,15 @@ namespace Flie
                 case Behavior.forage:
                     if (_targetStamen != null)
                     {
+                        if (_isLoseTarget)
+                        {
+                            _loseTargetTime++;
+                        }
                         // Food is dropped when it is used up, claimed by another group, or out of
                         // sight for more than 128 frames.
                         if (_targetStamen._energy <= 0 || (_targetStamen._eater!=null && _targetStamen._eater!=_belong ) || _loseTargetTime>128)
                         {
+                            _loseTargetTime = 0;
                             _targetStamen = null;
                             _isEat = false;
                             _belong._targetStamen = null;

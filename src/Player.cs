@@ -75,11 +75,11 @@ namespace Flie
                     {
                         // Asin only gives angles in [-pi/2, pi/2], so the sign of the horizontal
                         // offset is used below to mirror into the left half. If the mouse is
-                        // exactly on the player, d is 0 and the division gives NaN.
+                        // exactly on the player, d is 0 and the wind is calm, at angle 0.
                         float a = ms.X - _posScrn.X,
                               b = ms.Y - _posScrn.Y,
                               d = (float)Math.Sqrt(b * b + a * a),
-                              angle = (float)Math.Asin(b / d);
+                              angle = d > 0 ? (float)Math.Asin(b / d) : 0;
                         //对角度的简易修正
                         if (a < 0)
                         {
@@ -115,9 +115,10 @@ namespace Flie
 
                 float a = ms.X - _posScrn.X,
                       b = ms.Y - _posScrn.Y;
-                // The heading is only recomputed from the mouse when not on a line, but the
-                // left-half mirror below is applied either way.
-                if (!_isOnLine)
+                // The heading is only recomputed from the mouse when not on a line and not exactly
+                // on the player, where it has no direction; the left-half mirror below is applied
+                // either way.
+                if (!_isOnLine && (a != 0 || b != 0))
                 {
                     float d = (float)Math.Sqrt(b * b + a * a),
                           angle = (float)Math.Asin(b / d);
@@ -329,7 +330,7 @@ namespace Flie
                         {
                             case ButtonState.Pressed:
                                 _isRMBEndClick = false;
-                                break;
+                                return true;
                             case ButtonState.Released:
                                 if (!_isRMBEndClick)
                                 {
@@ -401,9 +402,9 @@ namespace Flie
                                             _isEat = true;
                                         }
                                         m = new MarkerAttack(stamen);
-                                        // The old target's eater is cleared without checking that
-                                        // this population is its eater.
-                                        if (_belong._targetStamen != null)
+                                        // The old target's eater is cleared only if this
+                                        // population is its eater.
+                                        if (_belong._targetStamen != null && _belong._targetStamen._eater == _belong)
                                         {
                                             _belong._targetStamen._eater = null;
                                         }

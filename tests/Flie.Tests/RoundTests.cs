@@ -29,9 +29,8 @@ namespace Flie.Tests
         }
 
         /// <summary>
-        /// A new round with the pointer right of the player (on the player itself the heading is
-        /// asin(0/0), NaN, and the player's position turns NaN for good) and with no random gusts
-        /// in normal mode: the wind changes only when a test sets it.
+        /// A new round with the pointer right of the player and with no random gusts in normal
+        /// mode: the wind changes only when a test sets it.
         /// </summary>
         void InRound(bool normal, Action body)
         {
@@ -114,6 +113,10 @@ namespace Flie.Tests
             {
                 UserPlayer up = Flyf._up;
                 Vctr2 at = Centre + new Vctr2(200, 0);
+                Point(Centre); // on the player itself the heading has no direction: it stays
+                Run(2);
+                Assert.False(float.IsNaN(up._Rttn) || float.IsNaN(up._PosMap.X) || float.IsNaN(up._PosMap.Y));
+                Point(at);
                 Run(2);
                 Assert.Equal(0, F<int>(up, "_currentAnimationIndex"));
                 int energy = up._Energy;
@@ -190,6 +193,8 @@ namespace Flie.Tests
                 Flyer target = foe._Leader;
                 up._belong._enemy = foe;
                 Assert.Equal(Flyer.Weapon.bullet, F<Flyer.Weapon>(up, "_shootMode"));
+                Run(100); // unburned meanwhile, its heat stays at 0, ready for a fire
+                Assert.Equal(0, target._timeToFire);
                 Wheel();
                 Run(1);
                 Assert.Equal(Flyer.Weapon.fire, F<Flyer.Weapon>(up, "_shootMode"));
@@ -318,6 +323,9 @@ namespace Flie.Tests
                 // 150 pixels of a 900-high screen: 150 / 450 * 20
                 Assert.Equal(-0.6f * 20 / 3, Environment._WindSpd.X, 2);
                 Assert.Equal(0.8f * 20 / 3, Environment._WindSpd.Y, 2);
+                Click(1, Centre); // on the player itself: calm
+                Assert.Equal(0f, Environment._WindSpd.X);
+                Assert.Equal(0f, Environment._WindSpd.Y);
                 Assert.Equal(where.X, Flyf._up._PosMap.X);
                 Assert.Equal(where.Y, Flyf._up._PosMap.Y);
                 _game.Key(Keys.R);
@@ -373,6 +381,17 @@ namespace Flie.Tests
                 member.EnergyChange(-member._Energy);
                 Run(1);
                 Assert.DoesNotContain(group, Population._list);
+
+                // A leader's stamen moved into the first box, out of sight for good, is given up
+                // after 128 frames.
+                NPC seeker = leaders.First(l => l._belong != group && l._belong != other);
+                flower = Flower._list.First(f => f._IsGrown && f._stamens.All(s => s._eater == null));
+                flower._PosMap.Set(seeker._PosMap.X + 300, seeker._PosMap.Y + 400);
+                Assert.True(Until(() => seeker._targetStamen != null, 20));
+                Stamen lost = seeker._targetStamen;
+                flower = Flower._list.First(f => f._stamens.Contains(lost));
+                flower._PosMap.Set(flower._PosMap.X + 2700 - lost._PosMap.X, flower._PosMap.Y + 3500 - lost._PosMap.Y);
+                Assert.True(Until(() => seeker._targetStamen != lost, 200));
             });
         }
 
