@@ -362,13 +362,10 @@ namespace Flie
                     // input and overlays stay live.
                     if (!_isPause)
                     {
-                        // Particle.UpdateAll runs twice per unpaused tick, so particles advance at
-                        // double rate relative to the rest.
                         SimpleParticle.UpdateAll();
                         Particle.UpdateAll();
                         Animation2D.Update();
                         Environment.Update();
-                        Particle.UpdateAll();
                         PlantModel.UpdateAll();
                         Plant.UpdateAll();
                         Flower.UpdateAll();

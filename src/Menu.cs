@@ -228,7 +228,7 @@ namespace Flie {
                                 ChangeResolution();
                                 break;
                             case 2:
-                                Flyf._screenSize.Set(1600, 1400);
+                                Flyf._screenSize.Set(1600, 1200);
                                 ChangeResolution();
                                 break;
                             case 3:

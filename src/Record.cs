@@ -29,7 +29,7 @@ namespace Flie
         public static void Load()
         {
             _normalRecords = new List<int>();
-            StreamReader readfile = File.OpenText("pdata/normal.flyfrecord");
+            using StreamReader readfile = File.OpenText("pdata/normal.flyfrecord");
             string strReadLine = readfile.ReadLine();
             if (strReadLine == null)
             {
@@ -45,8 +45,8 @@ namespace Flie
             readfile.Close();
 
             _angelRecords = new List<int>();
-            readfile = File.OpenText("pdata/angel.flyfrecord");
-            strReadLine = readfile.ReadLine();
+            using StreamReader angelfile = File.OpenText("pdata/angel.flyfrecord");
+            strReadLine = angelfile.ReadLine();
             if (strReadLine == null)
             {
                 throw (new Exception("No info in record file"));
@@ -54,9 +54,9 @@ namespace Flie
             while (!strReadLine.StartsWith("End"))
             {
                 _angelRecords.Add(int.Parse(strReadLine));
-                strReadLine = readfile.ReadLine();
+                strReadLine = angelfile.ReadLine();
             }
-            readfile.Close();
+            angelfile.Close();
         }//Load()
 
         /// <summary>

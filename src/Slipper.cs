@@ -44,7 +44,7 @@ namespace Flie {
                 if (Flyf.ms.X > _posScrn.X+_fixLen && Flyf.ms.X < _posScrn.X + _length + _fixLen) {
                     _slipBlock.MoveTo(new Vctr2(Flyf.ms.X,  _posScrn.Y + _fixY));
                 }
-                    else if(Flyf.ms.X >_posScrn.X +_length + _fixLen) {
+                    else if(Flyf.ms.X >=_posScrn.X +_length + _fixLen) {
                     _slipBlock.MoveTo(new Vctr2( _posScrn.X + _length+_fixLen,  _posScrn.Y + _fixY));
 
                 }

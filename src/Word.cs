@@ -107,8 +107,7 @@ namespace Flie
         }
 
         /// <summary>
-        /// Spacing uses the shared _scale, not the scale argument, so other scales can make glyphs
-        /// overlap or leave gaps.
+        /// Spacing follows the scale argument, as the glyphs do.
         /// </summary>
         public static void Write(SpriteBatch sb, string str, float x, float y, Color color, float scale)
         {
@@ -118,14 +117,14 @@ namespace Flie
                 int l = LocateChar(str[i]);
                 if (l < 0)
                 {
-                    w += _intervel * _scale;
+                    w += _intervel * scale;
                 }
                 else
                 {
                     // The source column is the index times 50, e.g. index 3 starts at x = 150.
                     Rectangle source = new Rectangle(l * 50, 0, 50, 50);
                     sb.Draw(_currentAlphabet, new Vector2(w, y), source, color, 0, new Vector2(0, 0), scale, SpriteEffects.None, 1);
-                    w += _intervel * _scale;
+                    w += _intervel * scale;
                 }
             }
         }

@@ -183,7 +183,7 @@ namespace Flie.Tests
 
                 GameFixture.Click(MainMenu._optionsMenu, 1);
                 Assert.Same(OptionsMenu._resolutionMenu, Flyf._currentMenu);
-                int[,] sizes = { { 1024, 768 }, { 1400, 1050 }, { 1600, 1400 }, { 1280, 800 }, { 1680, 1050 }, { 1440, 900 } };
+                int[,] sizes = { { 1024, 768 }, { 1400, 1050 }, { 1600, 1200 }, { 1280, 800 }, { 1680, 1050 }, { 1440, 900 } };
                 int[] button = { 0, 1, 2, 3, 5, 4 };
                 for (int i = 0; i < 6; i++)
                 {
@@ -218,6 +218,15 @@ namespace Flie.Tests
                 float[] volume = (float[])typeof(AudioCategory).GetField("_volume", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Flyf._musicCategory);
                 Assert.Equal(0.5f, Flyf._maxVolume, 2);
                 Assert.Equal(Flyf._maxVolume, volume[0]);
+                // Dragged to the track's very end: full volume.
+                int end = (int)slider._PosScrn.X - 10 + 250;
+                Flyf.ms = GameFixture.Mouse(middle + 5, y, ButtonState.Pressed);
+                OptionsMenu._soundMenu.Run();
+                Flyf.ms = GameFixture.Mouse(end, y, ButtonState.Pressed);
+                OptionsMenu._soundMenu.Run();
+                Flyf.ms = GameFixture.Mouse(end, y, ButtonState.Released);
+                OptionsMenu._soundMenu.Run();
+                Assert.Equal(1f, Flyf._maxVolume);
                 slider.SetRate(1f);
                 OptionsMenu._soundMenu.Run();
                 Assert.Equal(1f, volume[0]);
@@ -236,11 +245,11 @@ namespace Flie.Tests
             public VertexPositionColorTexture vertexTL;
         }
 
-        List<SpriteBatchItem> DrawnGlyphs()
+        List<SpriteBatchItem> DrawnGlyphs(Action<SpriteBatch> draw)
         {
             SpriteBatch sb = new SpriteBatch(_game.Game.GraphicsDevice);
             sb.Begin();
-            MainMenu._recordMenu.Display(sb);
+            draw(sb);
             object batcher = GameFixture.Field(sb, "_batcher");
             Array list = (Array)GameFixture.Field(batcher, "_batchItemList");
             int count = (int)GameFixture.Field(batcher, "_batchItemCount");
@@ -272,9 +281,12 @@ namespace Flie.Tests
                     Record.UpdateAngel(5);
                     Record.UpdateNormal(700);
                 }
-                List<SpriteBatchItem> glyphs = DrawnGlyphs();
+                List<SpriteBatchItem> glyphs = DrawnGlyphs(MainMenu._recordMenu.Display);
                 Assert.Equal(new[] { 6, 4, 4, 4, 4, 4, 4, 4, 4, 4 }, Rows(glyphs, Color.Blue));
                 Assert.Equal(new[] { 4, 6, 6, 6, 6, 6, 6, 6, 6, 6 }, Rows(glyphs, Color.Red));
+                // Written at another scale, the glyphs are spaced by that scale: 25 each at 1.
+                glyphs = DrawnGlyphs(sb => Word.Write(sb, "1'5", 0, 0, Color.Red, 2));
+                Assert.Equal(new[] { 0f, 50f, 100f }, glyphs.Select(g => g.vertexTL.Position.X));
 
                 Flyf._currentMenu = MainMenu._recordMenu;
                 GameFixture.Click(MainMenu._recordMenu, 0);

@@ -198,12 +198,12 @@ namespace Flie.Tests
                 Wheel();
                 Run(1);
                 Assert.Equal(Flyer.Weapon.fire, F<Flyer.Weapon>(up, "_shootMode"));
-                // Each fire particle heats enemies in reach by 3 an update, two updates a frame,
+                // Each fire particle heats enemies in reach by 3 a frame (one update a frame),
                 // however many flowers there are; held at the mouth the target burns, well heated.
                 int fires = 0, heat = target._timeToFire;
                 Assert.True(Until(() =>
                 {
-                    Assert.True(target._timeToFire - heat + 1 <= 6 * Math.Max(fires, 1), $"+{target._timeToFire - heat} from {fires} fires");
+                    Assert.True(target._timeToFire - heat + 1 <= 3 * Math.Max(fires, 1), $"+{target._timeToFire - heat} from {fires} fires");
                     return target._fireTime > 0 && target._timeToFire > target._MaxTimeToFire + 100;
                 }, 100, () =>
                 {
