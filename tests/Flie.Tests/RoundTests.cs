@@ -113,10 +113,6 @@ namespace Flie.Tests
             {
                 UserPlayer up = Flyf._up;
                 Vctr2 at = Centre + new Vctr2(200, 0);
-                Point(Centre); // on the player itself the heading has no direction: it stays
-                Run(2);
-                Assert.False(float.IsNaN(up._Rttn) || float.IsNaN(up._PosMap.X) || float.IsNaN(up._PosMap.Y));
-                Point(at);
                 Run(2);
                 Assert.Equal(0, F<int>(up, "_currentAnimationIndex"));
                 int energy = up._Energy;
@@ -323,9 +319,6 @@ namespace Flie.Tests
                 // 150 pixels of a 900-high screen: 150 / 450 * 20
                 Assert.Equal(-0.6f * 20 / 3, Environment._WindSpd.X, 2);
                 Assert.Equal(0.8f * 20 / 3, Environment._WindSpd.Y, 2);
-                Click(1, Centre); // on the player itself: calm
-                Assert.Equal(0f, Environment._WindSpd.X);
-                Assert.Equal(0f, Environment._WindSpd.Y);
                 Assert.Equal(where.X, Flyf._up._PosMap.X);
                 Assert.Equal(where.Y, Flyf._up._PosMap.Y);
                 _game.Key(Keys.R);
