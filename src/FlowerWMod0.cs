@@ -1,10 +1,6 @@
 namespace Flie {
     public class FlowerWMod0:FlowerModel {
-        /// <summary>
-        /// "new" hides the base Init. Only calls made through this type, such as these
-        /// constructors, reach this version.
-        /// </summary>
-        protected new void Init(float cRA) {
+        protected void Init(float cRA) {
             _animation = NoneFlyer._stem0;
             _ov2d = new Vctr2(60, 100);
             // Mass ranges from 3.5 to 4.5.

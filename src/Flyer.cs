@@ -13,13 +13,13 @@ namespace Flie
     /// </summary>
     public class Flyer:Plane
     {
-        protected new Animation2D[] _flyingInA;
-        protected new Animation2D[] _flyingOutA;
+        protected Animation2D[] _flyingInA;
+        protected Animation2D[] _flyingOutA;
         protected int _currentAnimationIndex;
         protected Animation2D[] _flyingInAB;
         protected Animation2D[] _flyingOutAB;
         protected Vctr2 _des;
-        new protected Vctr2 _activeForce = new Vctr2(0, 0);
+        protected Vctr2 _activeForce = new Vctr2(0, 0);
         protected float _activeForceMaxMgntd = 2;
         protected float _activeForceSuperMgntd = 4;
         protected float _activeForceNormalMgntd = 2;

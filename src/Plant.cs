@@ -255,7 +255,7 @@ namespace Flie
         /// removed once its alpha hits 0, taking the next link before removal so the walk can
         /// continue.
         /// </summary>
-        public static new void UpdateAll()
+        public static void UpdateAll()
         {
             if (Plane._dyingList.Count == 0) { return; }
 
