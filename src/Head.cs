@@ -90,7 +90,7 @@ namespace Flie
                 // When facing right, only destinations within about 1.27 rad are tracked, flipped
                 // by PI to suit the sprite's orientation. Angles between the two bands leave the
                 // rotation unchanged.
-                if (_isFaceRight && _mainBase._AngleToDes > -1.2707999f && _mainBase._AngleToDes < 1.2707999f)
+                if (_isFaceRight && _mainBase._AngleToDes > 0.3f - Nature._halfPi && _mainBase._AngleToDes < Nature._halfPi - 0.3f)
                 {
                     _rttn = _mainBase._AngleToDes + (float)Math.PI;
                 }

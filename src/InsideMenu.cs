@@ -21,7 +21,7 @@ namespace Flie
 
             float centreX = Flyf._screenSize.X * 0.618f - 100f;
             // Buttons are spaced 130 apart and are 130 tall.
-            float centreY = Flyf._screenSize.Y * 0.38200003f - 200f;
+            float centreY = Flyf._screenSize.Y * (1 - 0.618f) - 200f;
 
             _buttons[0] = new Button(itemBack, centreX, centreY, 200, 130, Color.Red);
             _buttons[1] = new Button(itemOptions, centreX, centreY + 130, 200, 130, Color.Chocolate);
