@@ -90,10 +90,10 @@ namespace Flie
             _angleToBaseR = angleToBase;
             // The mirror for facing left is pi minus the angle. For example, 0.5 rad becomes about
             // 2.64 rad.
-            _angleToBaseL = 3.1415f - _angleToBaseR;
+            _angleToBaseL = Nature._pi - _angleToBaseR;
             _isBaseHumanControl = _base._isHumanControl;
             _centreRotateAngleR = centreRotateAngle;
-            _centreRotateAngleL = 3.1415f - centreRotateAngle;
+            _centreRotateAngleL = Nature._pi - centreRotateAngle;
             _centreRotateAngle = _centreRotateAngleR;
             _rotateRange = rotateRange;
             _maxScale = scale;
@@ -123,9 +123,9 @@ namespace Flie
             _disToBase = disToBase;
             _angleToBase = angleToBase;
             _angleToBaseR = angleToBase;
-            _angleToBaseL = 3.1415f - _angleToBaseR;
+            _angleToBaseL = Nature._pi - _angleToBaseR;
             _centreRotateAngleR = centreRotateAngle;
-            _centreRotateAngleL = 3.1415f - centreRotateAngle;
+            _centreRotateAngleL = Nature._pi - centreRotateAngle;
             _centreRotateAngle = _centreRotateAngleR;
             _rotateRange = rotateRange;
             _maxScale = scale;

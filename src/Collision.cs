@@ -18,7 +18,7 @@ namespace Flie
         }
         public static Vctr2 HandleCross(Fliebject fb, Line l, Vctr2 pos, float dis)
         {
-            Vctr2 d = l._v2d.Rotate(-1.5708f);
+            Vctr2 d = l._v2d.Rotate(-Nature._halfPi);
             Vctr2 crs = Nature.Cramer(new Line(pos, d, 1), l);
             if (crs.IsOnLine(l))
             {

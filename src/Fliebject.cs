@@ -153,7 +153,7 @@ namespace Flie {
                             // closer to the current heading, keeping the halved magnitude.
                             float angle = _spd.ToAngle();
                             float angle1 = Angle.Included(angle, line._angle);
-                            float angle2 = Angle.Included(angle, Angle.Revise(3.1415f + line._angle));
+                            float angle2 = Angle.Included(angle, Angle.Revise(Nature._pi + line._angle));
                             float min = Math.Min(angle1, angle2);
                             _spd = -_spd * 0.5f;
 
@@ -184,7 +184,7 @@ namespace Flie {
         /// once its foot point no longer lies on the segment.
         /// </summary>
         protected virtual void HandleOnLine() {
-            Vctr2 v2d = _currentLine._v2d.Rotate(-1.5708f);
+            Vctr2 v2d = _currentLine._v2d.Rotate(-Nature._halfPi);
             _rttn = _currentLine._angle;
             float radius = _posMap.DisTo(_currentLine);
             if (radius < _radius) {

@@ -74,9 +74,9 @@ namespace Flie
 
         public FlowerModel_a()
         {
-            // -1.5708 is about -pi/2, so the default centre angle points the flower straight up in
-            // screen coordinates, where y grows downward.
-            Init(-1.5708f);
+            // The default centre angle -pi/2 points the flower straight up in screen coordinates,
+            // where y grows downward.
+            Init(-Nature._halfPi);
         }
         public FlowerModel_a(float cRA)
         {

@@ -30,8 +30,7 @@ namespace Flie {
             AddStamen(new Stamen(112, 0, 0, 0.01f, 1.3f, 0.2f, 1, 1, 50, 50), 4); 
         }
         public FlowerWMod0():base() {
-            // The default angle is -1.5708 (-π/2).
-            Init(-1.5708f);
+            Init(-Nature._halfPi);
         }
         public FlowerWMod0(float cRA):base() {
             Init(cRA);

@@ -112,7 +112,7 @@ namespace Flie
                 _isFaceRight = false;
                 // Facing left turns the rotation by about pi so the unflipped sprite still points
                 // toward the destination.
-                _rttn = Angle.Revise(_rttn - 3.1415f);
+                _rttn = Angle.Revise(_rttn - Nature._pi);
                 _sprtEfcts = SpriteEffects.None;
             }
             else if (_des.X >= x)
@@ -271,12 +271,12 @@ namespace Flie
                         float spdAngle = _spd.ToAngle();
                         // Lines within about 45 degrees of horizontal catch the flyer: speed is
                         // projected onto the line and the flyer rides it.
-                        if (l._angle > -0.7854f && l._angle < 0.7854f)
+                        if (l._angle > -Nature._qtrPi && l._angle < Nature._qtrPi)
                         {
                             float includeAngle1 = Angle.Included(spdAngle, l._angle);
-                            float includeAngle2 = Angle.Included(spdAngle, Angle.Revise(3.1415f + l._angle));
+                            float includeAngle2 = Angle.Included(spdAngle, Angle.Revise(Nature._pi + l._angle));
                             float includeAngle = Math.Min(includeAngle1, includeAngle2);
-                            float bouncingAngle = l._v2d.ToAngle() + 1.5708f;
+                            float bouncingAngle = l._v2d.ToAngle() + Nature._halfPi;
                             float angle = Math.Abs(spdAngle - bouncingAngle);
                             // The kept speed is the speed magnitude times the sine of the angle
                             // from the line's normal, so a head-on hit keeps almost nothing and a
@@ -485,7 +485,7 @@ namespace Flie
                 Breed();
             }
             HandleAction();
-            _forceDirectVector = Vctr2.From(_rttn - 1.5708f);
+            _forceDirectVector = Vctr2.From(_rttn - Nature._halfPi);
             // While riding a line the active force is ignored; the line sets the speed.
             if (!_isOnLine)
             {

@@ -51,7 +51,7 @@ namespace Flie
 
                 // On the right-facing branch the rotation is shifted by pi because the sprite is
                 // flipped horizontally. This happens on every frame the base faces right.
-                _rttn = Angle.Revise(_rttn - 3.1415f);
+                _rttn = Angle.Revise(_rttn - Nature._pi);
                 _isFaceRight = true;
             }
             else

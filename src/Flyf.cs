@@ -178,8 +178,8 @@ namespace Flie
 
             FRM_a = new FlowerModel_a(); // flower
             FRM_a_1 = new FlowerModel_a(0);
-            FRM_a_2 = new FlowerModel_a(1.5708f);
-            FRM_a_3 = new FlowerModel_a(3.1415f);
+            FRM_a_2 = new FlowerModel_a(Nature._halfPi);
+            FRM_a_3 = new FlowerModel_a(Nature._pi);
             GM1 = new GrassModel1();
             GM2 = new GrassModel1();
             GM3 = new GrassModel1();

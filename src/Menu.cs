@@ -193,7 +193,7 @@ namespace Flie {
                 case 0:
                     MainMenu._optionsMenu._super = Flyf._mainMenu;
                     break;
-                case 5:
+                case MenuID.Ins:
                     MainMenu._optionsMenu._super = Flyf._insideMenu;
                     break;
             }

@@ -1,8 +1,8 @@
 namespace Flie
 {
     /// <summary>
-    /// Menu ids read through Menu._MID; ResolutionMenu.ChangeResolution takes 5 as the in-game
-    /// menu.
+    /// Menu ids read through Menu._MID, as ResolutionMenu.ChangeResolution does to tell the
+    /// in-game menu.
     /// </summary>
     public class MenuID
     {

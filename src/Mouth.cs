@@ -16,11 +16,11 @@ namespace Flie
             _isRotationFix = true;
             _fixedRotation = fixedRotation;
             _fixedRotationR = _fixedRotation;
-            _fixedRotationL = 3.1415f - _fixedRotationR;
+            _fixedRotationL = Nature._pi - _fixedRotationR;
             _disToBase = disToBase;
             _angleToBase = angleToBase;
             _angleToBaseR = angleToBase;
-            _angleToBaseL = 3.1415f - _angleToBaseR;
+            _angleToBaseL = Nature._pi - _angleToBaseR;
             _scale = scale;
             _normalMass = 0.1f;
             _mass = _normalMass;
@@ -39,7 +39,7 @@ namespace Flie
 
             if (_mainBase._IsShoot)
             {
-                _rttn = 3.1415f + _mainBase._Rttn;
+                _rttn = Nature._pi + _mainBase._Rttn;
             }
 
             if (_mainBase._IsEat)
@@ -51,7 +51,7 @@ namespace Flie
                 else
                 {
                     // Facing right adds pi to match the horizontal sprite flip.
-                    _rttn = _mainBase._AngleToDes + 3.1415f;
+                    _rttn = _mainBase._AngleToDes + Nature._pi;
                 }
             }
         }

@@ -580,7 +580,7 @@ namespace Flie
             {
                 _rttn = (new Vctr2(0, -1) + vTToD.Direction()).ToAngle();
                 span = 0;
-                if(_touchPart._PosMap.Y>_des.Y+20 && _spd.X*vTToD.X>=0 && Angle.Included(spda,1.5708f)<Angle.Included(_angleToDes,1.5708f))
+                if(_touchPart._PosMap.Y>_des.Y+20 && _spd.X*vTToD.X>=0 && Angle.Included(spda,Nature._halfPi)<Angle.Included(_angleToDes,Nature._halfPi))
                 {
                     span=0.8f;
                 }
@@ -615,7 +615,7 @@ namespace Flie
                 }
                 else
                 {
-                    _rttn=3.1415f;
+                    _rttn=Nature._pi;
                 }
                     
                 Swing();
@@ -634,7 +634,7 @@ namespace Flie
                 {
                     _rttn = 1.79f;
                 }
-                if(_spd.Y>=0 &&  Angle.Included(spda,1.5708f)<Angle.Included(_angleToDes,1.5708f))
+                if(_spd.Y>=0 &&  Angle.Included(spda,Nature._halfPi)<Angle.Included(_angleToDes,Nature._halfPi))
                     Swing();
             }
             else
@@ -677,8 +677,8 @@ namespace Flie
         /// </summary>
         protected bool Dodge()
         {
-            if (_currentNearLine._angle > -1.5708f &&
-                _currentNearLine._angle < 1.5708f )
+            if (_currentNearLine._angle > -Nature._halfPi &&
+                _currentNearLine._angle < Nature._halfPi )
             {
                 if (_des.X > _posMap.X)
                 {
@@ -686,16 +686,16 @@ namespace Flie
                 }
                 else
                 {
-                    _rttn = _currentNearLine._angle + 3.1415f;
+                    _rttn = _currentNearLine._angle + Nature._pi;
                 }
                 Swing();
                 return true;
             }
-            if (Angle.Included(_currentNearLine._angle, 3.1415f) < 0.5f)
+            if (Angle.Included(_currentNearLine._angle, Nature._pi) < 0.5f)
             {
                 if (_des.X > _posMap.X)
                 {
-                    _rttn = _currentNearLine._angle + 3.1415f + 1.4f;
+                    _rttn = _currentNearLine._angle + Nature._pi + 1.4f;
                 }
                 else
                 {
@@ -1388,8 +1388,8 @@ namespace Flie
         public override void Update()
         {
             _isShoot = false;
-            // A mode value of 0 is treated as unset and normalized the same way as forage.
-            if (_flyMode == Behavior.forage||_flyMode==(Behavior)0)
+            // Forage and follow are both set again by whether this flyer leads its group.
+            if (_flyMode == Behavior.forage||_flyMode==Behavior.follow)
             {
                 if (_belong._Leader != this)
                 {

@@ -47,7 +47,7 @@ namespace Flie
             _attachments.Add(new FlyerAttachment(_body, _bodyB, this,this, 10, 1.8f, (float)Math.PI / 2, 0, 1f, .1f, .6f, 0.45f, 100, 100));
             _attachments.Add(new FlyerAttachment(_frontLeg, _frontLegB, this,this, 25, 1.1f, (float)Math.PI / 2, 0.8f, 1f, .1f, .6f, 0.46f, 100, 100));
             _attachments.Add(new FlyerAttachment(_backLeg, _backLegB, this,this, 35, 2f, (float)Math.PI / 2, .8f, 1f, .1f, .6f, 0.46f, 100, 100));
-            _attachments.Add(new FlyerAttachment(_tail, _tailB, this,this, 40, 3f, 3.1415f, .8f, 1f, .1f, .6f, .46f, 100, 100));
+            _attachments.Add(new FlyerAttachment(_tail, _tailB, this,this, 40, 3f, Nature._pi, .8f, 1f, .1f, .6f, .46f, 100, 100));
             _head = new Head(_headA, _headAB, this,this, 28, -0.3f,.1f, 0.5f);
             _attachments.Add(_head);
             // The mouth hangs off the head rather than the body, so it follows the head's turning.

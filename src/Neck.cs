@@ -18,12 +18,12 @@ namespace Flie
             _disToBase = disToBase;
             _angleToBase = angleToBase;
             _angleToBaseR = angleToBase;
-            _angleToBaseL = 3.1415f - _angleToBaseR;
+            _angleToBaseL = Nature._pi - _angleToBaseR;
             // The right and left centre angles are set here because this constructor does not go
             // through Attachment.Init.
             _centreRotateAngle = centreRotateAngle;
             _centreRotateAngleR = _centreRotateAngle;
-            _centreRotateAngleL = 3.1415f - centreRotateAngle;
+            _centreRotateAngleL = Nature._pi - centreRotateAngle;
             _rotateRange = rotateRange;
             _scale = scale;
             _mass = 0.1f;
@@ -39,7 +39,7 @@ namespace Flie
             
             if (_mainBase._IsShoot)
             {
-                _rttn = 3.1415f + _mainBase._Rttn;
+                _rttn = Nature._pi + _mainBase._Rttn;
             }
         }
     }

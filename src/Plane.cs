@@ -45,11 +45,11 @@ namespace Flie {
             float mgntd = v.Mgntd();
             float r     = (float)(0.25 * _area) * mgntd;
             float angle = v.ToAngle();
-            float angle1 = _rttn - 1.5708f;
-            float angle2 = _rttn + 1.5708f;
+            float angle1 = _rttn - Nature._halfPi;
+            float angle2 = _rttn + Nature._halfPi;
             float angle3 = Angle.Included(angle1, angle);
             float angle4 = Angle.Included(angle2, angle);
-            r *= ((float)System.Math.Sin(1.5708f - System.Math.Min(angle3, angle4)));
+            r *= ((float)System.Math.Sin(Nature._halfPi - System.Math.Min(angle3, angle4)));
 
             if (angle3 > angle4) {
                 _airResistance = Vctr2.From(angle1) * r ;
