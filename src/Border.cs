@@ -62,7 +62,7 @@ namespace Flie
                 // 0.78.
                 float num = _list[i]._length / 90f;
                 _info[i]._num = (int)num;
-                _info[i]._lastScale = num - (float)_info[i]._num;
+                _info[i]._lastScale = num - _info[i]._num;
                 _info[i]._num++;
                 _info[i]._pos = new Vctr2[_info[i]._num];
                 for (int j = 0; j < _info[i]._num; j++)

@@ -279,7 +279,7 @@ namespace Flie
                             max=Border._ways[_currBWIndex].Length-1;
                         }
                         _currBWPIndex = max;
-                        Vctr2 v=(Vctr2)Border._ways[_currBWIndex][max]._rWP - cross;
+                        Vctr2 v=Border._ways[_currBWIndex][max]._rWP - cross;
                         float dis=v.Mgntd();
                         // Long hops are split into steps of about 100 or more. For example, a
                         // distance of 350 gives quantity 3 and steps of about 116.7. The last step
@@ -332,7 +332,7 @@ namespace Flie
                         // modulo the length so the last index wraps to 0.
                         int max = (i + 1) % Border._ways[_currBWIndex].Length;
                         
-                        Vctr2 v = (Vctr2)Border._ways[_currBWIndex][max]._rWP - cross;
+                        Vctr2 v = Border._ways[_currBWIndex][max]._rWP - cross;
                         float dis = v.Mgntd();
                         if (dis >= 150)
                         {
@@ -430,7 +430,7 @@ namespace Flie
 
                         if (CrossBorder(wp, _currentWP) == null)
                         {
-                            _way.AddBefore(_currentWP, new WayPoint((Vctr2)wp));
+                            _way.AddBefore(_currentWP, new WayPoint(wp));
                             _currentWP = _currentWP._prev;
                             _des = _currentWP;
                             break;
@@ -485,7 +485,7 @@ namespace Flie
                                     // waypoint's side of the line. It is moved to 150 on the
                                     // normal side either way: from the near side by 150−dis, from
                                     // the far side by 150+dis.
-                                    if(((Vctr2)_currentWP-line._pos)*line._normalDV>0)
+                                    if((_currentWP-line._pos)*line._normalDV>0)
                                     {
                                         d = (line._normalDV) * (150 - dis);
                                     }
@@ -1042,7 +1042,7 @@ namespace Flie
                     {
                         _target= null;
                         Explore(true);
-                        if (Scan((Fliebject)_targetFlyer, _belong._Leader._PosMap, 500))
+                        if (Scan(_targetFlyer, _belong._Leader._PosMap, 500))
                         {
                             _target = _targetFlyer;
                             _isLoseTarget = false;

@@ -35,7 +35,7 @@ namespace Flie
         /// </summary>
         static int LocateChar(char c)
         {
-            int i = (int)c;
+            int i = c;
             // Letters and digits map in order, e.g. 'c' (99) gives column 2 on the lowercase
             // sheet.
             if (i >= 97 && i <= 122)
