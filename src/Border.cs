@@ -73,15 +73,15 @@ namespace Flie
                 // layers of different spacing.
                 if (_list[i]._angle>-(float)Math.PI/4&&_list[i]._angle<(float)Math.PI/4)
                 {
-                    float leSLEN=_list[i]._length/60f;
+                    float imageNum=_list[i]._length/60f;
                     Vctr2 dist = _list[i]._dv2d * 60;
-                    Flyf.GM1.AddPlantyImage(_list[i]._pos.X, _list[i]._pos.Y - 25, (int)leSLEN, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
-                    leSLEN = _list[i]._length / 50f;
+                    Flyf.GM1.AddPlantyImage(_list[i]._pos.X, _list[i]._pos.Y - 25, (int)imageNum, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
+                    imageNum = _list[i]._length / 50f;
                     dist = _list[i]._dv2d * 50;
-                    Flyf.GM2.AddPlantyImage(_list[i]._pos.X+dist.X/3, _list[i]._pos.Y - 25, (int)leSLEN, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
-                    leSLEN = _list[i]._length / 40f;
+                    Flyf.GM2.AddPlantyImage(_list[i]._pos.X+dist.X/3, _list[i]._pos.Y - 25, (int)imageNum, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
+                    imageNum = _list[i]._length / 40f;
                     dist = _list[i]._dv2d * 40;
-                    Flyf.GM3.AddPlantyImage(_list[i]._pos.X + dist.X / 3*2, _list[i]._pos.Y - 25, (int)leSLEN, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
+                    Flyf.GM3.AddPlantyImage(_list[i]._pos.X + dist.X / 3*2, _list[i]._pos.Y - 25, (int)imageNum, dist.X - 5 + rd.Next(10) * .1f, dist.Y, 8);
                 }
 
             }
@@ -122,12 +122,12 @@ namespace Flie
                 {
                     // An "Add" line takes its two integer coordinates from the last "(", "," and
                     // ")" on the line, for example "Add(120,340)".
-                    int indexA = str.LastIndexOf("(");
-                    int indexB = str.LastIndexOf(",");
-                    int indexC = str.LastIndexOf(")");
-                    int parameterA = int.Parse(str.Substring(indexA + 1, indexB - indexA - 1));
-                    int parameterB = int.Parse(str.Substring(indexB + 1, indexC - indexB-1));
-                    AddPoint(parameterA, parameterB);
+                    int left = str.LastIndexOf("(");
+                    int mid = str.LastIndexOf(",");
+                    int right = str.LastIndexOf(")");
+                    int x = int.Parse(str.Substring(left + 1, mid - left - 1));
+                    int y = int.Parse(str.Substring(mid + 1, right - mid-1));
+                    AddPoint(x, y);
                 }
                 str=file.ReadLine();
             }

@@ -23,10 +23,10 @@ namespace Flie
             if (crs.IsOnLine(l))
             {
                 fb._currentNearLine = l;
-                float npcR = fb._Radius;
+                float contactRadius = fb._Radius;
                 // Objects of radius under 10 are treated as 20 larger when deciding contact.
-                if (fb._Radius < 10) npcR += 20;
-                if (dis < npcR)
+                if (fb._Radius < 10) contactRadius += 20;
+                if (dis < contactRadius)
                 {
                     // Pushes out along the line normal by the overlap, radius minus distance.
                     fb._fixSpd = d.Direction() * (fb._Radius - dis);

@@ -236,9 +236,9 @@ namespace Flie
         }
         public static void InitObject()
         {
-            StreamReader writer = File.OpenText("obj/" + 1.ToString() + ".flyfnpc");
+            StreamReader reader = File.OpenText("obj/1.flyfnpc");
 
-            string text = writer.ReadLine();
+            string text = reader.ReadLine();
             if (text == null)
                 throw new Exception("No npc info in npc file");
             // Starts at 1 so group colours come from _colorlist index 1 onward; index 0 (white) is
@@ -251,7 +251,7 @@ namespace Flie
             {
                 if (text.Length < 2 || !text.StartsWith("Add"))
                 {
-                    text = writer.ReadLine();
+                    text = reader.ReadLine();
                     continue;
                 }
                 // The last "(", "," and ")" bound the two integers, e.g. "Add(120,340)" gives x =
@@ -265,17 +265,17 @@ namespace Flie
                 // Population._list, which InsideInit resets just before this call.
                 new Population(x, y, _colorlist[censusTaker]);
                 ++censusTaker;
-                text = writer.ReadLine();
+                text = reader.ReadLine();
             }
-            writer.Close();
+            reader.Close();
 
-            writer = File.OpenText("obj/" + 1.ToString() + ".flyfflw");
-            text = writer.ReadLine();
+            reader = File.OpenText("obj/1.flyfflw");
+            text = reader.ReadLine();
             while (!text.StartsWith("EndAdd"))
             {
                 if (text.Length < 2 || !text.StartsWith("Add"))
                 {
-                    text = writer.ReadLine();
+                    text = reader.ReadLine();
                     continue;
                 }
                 int left = text.LastIndexOf("(");
@@ -286,9 +286,9 @@ namespace Flie
                 // Every flower shares the FRM_a model; it is kept only through Flower._list.
                 new Flower(x, y, FRM_a, true);
                  ++censusTaker;
-                text = writer.ReadLine();
+                text = reader.ReadLine();
             }
-            writer.Close();
+            reader.Close();
         }
 
         protected override void LoadContent()

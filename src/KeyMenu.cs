@@ -21,7 +21,7 @@ namespace Flie
         /// </summary>
         public override void Run()
         {
-            int flag = HandleDisplay();
+            int chosenItem = HandleDisplay();
 
             switch (Flyf.ms.LeftButton)
             {
@@ -31,7 +31,7 @@ namespace Flie
                 case ButtonState.Released:
                     if (_leftButtonPressed)
                     {
-                         switch (flag)
+                         switch (chosenItem)
                         {
                             case 0:
                                 Flyf._currentMenu = _super;

@@ -25,10 +25,10 @@ namespace Flie
         }
         public override void Run()
         {
-            int flag = HandleDisplay();
+            int chosenItem = HandleDisplay();
 
             // Acts on the release after a press, using whichever button the cursor is over at
-            // release; flag is taken to be the hovered button's index.
+            // release.
             switch (Flyf.ms.LeftButton)
             {
                 case ButtonState.Pressed:
@@ -37,7 +37,7 @@ namespace Flie
                 case ButtonState.Released:
                     if (_leftButtonPressed)
                     {
-                        switch (flag)
+                        switch (chosenItem)
                         {
                             case 0:
                                 Flyf._isNormalMode = true;

@@ -276,8 +276,8 @@ namespace Flie
                     }
                     // Spawns 1 to 4 particles. Each takes a heading randomly spread up to 0.1
                     // either side of the player's, a speed of 15, and the player's own velocity.
-                    int num = 1 + r.Next(4);
-                    for (int i = 0; i < num; i++)
+                    int fireNum = 1 + r.Next(4);
+                    for (int i = 0; i < fireNum; i++)
                     {
                         new Fire(_mouth._PosMap.X, _mouth._PosMap.Y);
                         float newRttn = _rttn - 0.1f + (float)r.NextDouble() * 0.2f;
@@ -297,8 +297,8 @@ namespace Flie
                         _water = 0;
                         break;
                     }
-                    int numnum = 1 + r.Next(4);
-                    for (int i = 0; i < numnum; i++)
+                    int waterNum = 1 + r.Next(4);
+                    for (int i = 0; i < waterNum; i++)
                     {
                         new Water(_mouth._PosMap.X, _mouth._PosMap.Y);
                         float newRttn = _rttn - 0.1f + (float)r.NextDouble() * 0.2f;

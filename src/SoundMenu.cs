@@ -24,7 +24,7 @@ namespace Flie
         }
         public override void Run()
         {
-            int flag = HandleDisplay();
+            int chosenItem = HandleDisplay();
 
             switch (Flyf.ms.LeftButton)
             {
@@ -34,7 +34,7 @@ namespace Flie
                 case ButtonState.Released:
                     if (_leftButtonPressed)
                     {
-                        switch (flag)
+                        switch (chosenItem)
                         {
                             case 0:
                                 Flyf._currentMenu = MainMenu._optionsMenu;

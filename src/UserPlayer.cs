@@ -55,10 +55,10 @@ namespace Flie {
             _attachments.Add(new FlyerAttachment(_backLeg, this, this, 58.3f, 2.0f, Nature._halfPi, 0.8f, 1, 0.1f, 0.6f, 1, 100, 100));
             _attachments.Add(new FlyerAttachment(_tail, this, this, 66.7f, 3f, Nature._pi, 0.8f, 1, 0.1f, 0.6f, 1, 100, 100));
             // _attachments[0] is the body added first, so the body must stay at index 0.
-            Neck j = new Neck(_aNeck, _attachments[0], this, 11.6f, 1.2f, 0.55f, 0.4f, 0.6f);//建立一个颈部
-            _attachments.Add(j);//添加进_attachmets数组里
+            Neck neck = new Neck(_aNeck, _attachments[0], this, 11.6f, 1.2f, 0.55f, 0.4f, 0.6f);//建立一个颈部
+            _attachments.Add(neck);//添加进_attachmets数组里
 
-            _head = new PlayerHead(j, this, 20, Nature._pi, 0.1f, 0.6f);//添加飞行者的头部
+            _head = new PlayerHead(neck, this, 20, Nature._pi, 0.1f, 0.6f);//添加飞行者的头部
             _attachments.Add(_head);//将飞行者的头添加进_attachments数组里
 
             // The mouth reuses the ear animation with near-zero mass and area.
