@@ -12,7 +12,7 @@ using XMouse = Microsoft.Xna.Framework.Input.Mouse;
 namespace Flie.Tests
 {
     /// <summary>
-    /// The seven in-round jobs, each in a round Flyf builds from the data files and runs by Tick.
+    /// The seven in-round actions, each in a round Flyf builds from the data files and runs by Tick.
     /// The mouse is the real X pointer: SetPosition warps it, xdotool presses its buttons, and the
     /// warp after each press makes SDL read the buttons again (it caches them until the pointer
     /// moves). Keys go through HandleKey, the wheel through MonoGame's Mouse.ScrollY.
